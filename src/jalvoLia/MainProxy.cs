@@ -186,8 +186,8 @@ namespace jalvoLia
             switch ((WeaponType)GameGlobalData.WeaponID)
             {
                 case WeaponType.GreenBall:
-                    // Index 0 buys the weapon-specific stat (scale, distance or width), and any
-                    // other index buys power.
+                    // Index 0 buys the weapon-specific stat (scale, distance, width or net scale),
+                    // and any other index buys power.
                     vo.cost = index == 0 ? GameUtils.UnitToFloat(weaponData[level].FireScaleCost_1) : GameUtils.UnitToFloat(weaponData[level].FirePowerCost_1);
                     break;
                 case WeaponType.FireBall:
@@ -195,6 +195,12 @@ namespace jalvoLia
                     break;
                 case WeaponType.Laser:
                     vo.cost = index == 0 ? GameUtils.UnitToFloat(weaponData[level].FireWideCost_3) : GameUtils.UnitToFloat(weaponData[level].FirePowerCost_3);
+                    break;
+                case WeaponType.Rocket:
+                    vo.cost = index == 0 ? GameUtils.UnitToFloat(weaponData[level].FireScaleCost_4) : GameUtils.UnitToFloat(weaponData[level].FirePowerCost_4);
+                    break;
+                case WeaponType.Thunder:
+                    vo.cost = index == 0 ? GameUtils.UnitToFloat(weaponData[level].FireScaleCost_5) : GameUtils.UnitToFloat(weaponData[level].FirePowerCost_5);
                     break;
             }
             vo.weaponIndex = index;

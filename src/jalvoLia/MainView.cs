@@ -55,6 +55,8 @@ namespace jalvoLia
             ObjShootText = root.Find("ShootText").gameObject;
 
             EventStart = root.Find("BtnStart").GetComponent<CustomEventHandler>();
+            // As the prefab has it, the start button starts hidden; MAIN_INIT shows it.
+            EventStart.gameObject.SetActive(false);
             TranOffline = root.Find("TranOffline") as RectTransform;
             BtnOffline = TranOffline.Find("ImgOffline/BtnGet").GetComponent<Button>();
             ImgYellowBg = TranOffline.Find("ImgOffline/ImgBg").GetComponent<Image>();
