@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using UnityEngine;
+using jalvoLia;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -79,6 +79,9 @@ public class Game
         }
         finally
         {
+            // Leaves the main screen as a round would, so its offline timer stops before the
+            // next start in this process.
+            ApplicationFacade.Instance.SendNotification("MAIN_HIDE");
             Console.SetOut(console);
         }
         return Split(output.ToString());

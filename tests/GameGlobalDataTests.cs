@@ -13,6 +13,9 @@ public class GameGlobalDataTests
         GameGlobalData.InitPlayerPrefs();
         Assert.True(GameGlobalData.IsMusice);
 
+        // The level setters add to what is in memory.
+        GameGlobalData.FireSpeedLevel = 0;
+        GameGlobalData.WeaponLevels[7] = 0;
         GameGlobalData.SetIsMusice(false);
         GameGlobalData.SetCurCoin(1500);
         GameGlobalData.SetFireSpeed(2);
