@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -43,7 +44,7 @@ public class MainScreenTests
         // 605 s away at 1 coin a 10 s tick: 60 coins, 86400 - 605 s left.
         Assert.Contains("ImgOffline/TxtCost text \"60\"", run[1]);
         Assert.Matches("ImgOffline/TxtTime text \"1429:5", run[1]);
-        Assert.Matches("ImgOffline/ImgBg sprite - fill 0.00700", run[1]);
+        Assert.Matches("ImgOffline/ImgBg sprite - fill 0\\.0070", run[1]);
         Assert.DoesNotContain("BtnMain/ImgTip", run[1]);
         Assert.Contains("ImgOffline/ImgProgress sprite - fill 0.5", run[3]);
         Assert.Contains("ImgOffline/ImgProgress sprite - fill 1", run[5]);
@@ -54,14 +55,15 @@ public class MainScreenTests
         Assert.Contains("FloatCoin", run[7]);
         Assert.Contains("TranCoin/TxtCoin text \"110\"", run[9]);
         Assert.Contains("ImgOffline/TxtTime text \"1440:00\"", run[9]);
-        Assert.Contains("ImgOffline/ImgBg sprite - fill 0", run[9]);
+        Assert.Contains("ImgOffline/ImgBg sprite - fill 0\n", run[9]);
         Assert.Contains("BtnMain/ImgTip", run[9]);
         Assert.DoesNotContain("FloatCoin", run[9]);
 
         Assert.DoesNotContain("GetOfflineGold", run[10]);
         Assert.Contains("TranCoin/TxtCoin text \"110\"", run[12]);
         Assert.Contains("CurCoin=110", game.Prefs);
-        Assert.DoesNotContain("OfflineTimeRecord=" + Game.SecondsAgo(605).Substring(0, 8), game.Prefs);
+        long record = long.Parse(Regex.Match(game.Prefs, "OfflineTimeRecord=(\\d+)").Groups[1].Value);
+        Assert.True(record > GameGlobalData.GetTimestamp() - 60000);
     }
 
     [Fact]

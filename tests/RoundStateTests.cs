@@ -81,7 +81,7 @@ public class RoundStateTests
         List<string> run = game.RunHere(false, () => { NoTrial(); GameGlobalData.ClickStartPos = new Vector3(9, 9); },
             "wait 1", "click BtnStart", (Action)(() => GameGlobalData.OffLineCoin = -1), "wait 10", "show");
 
-        Assert.Equal(0f, GameGlobalData.ClickStartPos.y);
+        Assert.Equal(Vector3.zero, GameGlobalData.ClickStartPos);
         Assert.Equal(-1, GameGlobalData.OffLineCoin);
         Assert.DoesNotContain("MainView", run[4]);
         Assert.DoesNotContain("PropertyView", run[4]);

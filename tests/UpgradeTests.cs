@@ -84,7 +84,7 @@ public class UpgradeTests
         Assert.Contains("TranCoin/TxtCoin text \"150\"", run[6]);
 
         game = new Game("OfflineTimeRecord=" + Game.SecondsAgo(1500));
-        run = game.Run(true, "click BtnGet", "click DialogView/BtnGet", "wait 1", "show");
+        run = game.Run(true, "click BtnGet", "click BtnClaim", "wait 1", "show");
         Assert.Contains("offlineGold=150 isVedio=0", run[2]);
         Assert.Contains("TranCoin/TxtCoin text \"150\"", run[4]);
     }

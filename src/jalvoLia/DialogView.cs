@@ -10,7 +10,7 @@ namespace jalvoLia
     {
         public Text TxtContent;
         public Button BtnVedio;
-        public Button BtnGet;
+        public Button BtnClaim;
 
         public DialogView() : base() { }
 
@@ -27,7 +27,7 @@ namespace jalvoLia
             Transform root = Root.transform;
             TxtContent = root.Find("TxtContent").GetComponent<Text>();
             BtnVedio = root.Find("BtnVedio").GetComponent<Button>();
-            BtnGet = root.Find("BtnGet").GetComponent<Button>();
+            BtnClaim = root.Find("BtnClaim").GetComponent<Button>();
             ApplicationFacade.Instance.RegisterMediator(new DialogViewMediator("DIALOG", this));
         }
 

@@ -21,7 +21,7 @@ namespace jalvoLia
         {
             base.OnRegister();
             View.BtnVedio.onClick.AddListener(OnClickVedio);
-            View.BtnGet.onClick.AddListener(() => { GetOffline(false); });
+            View.BtnClaim.onClick.AddListener(() => { GetOffline(false); });
         }
 
         public override IList<string> ListNotificationInterests()

@@ -26,7 +26,12 @@ namespace jalvoLia
         /// </summary>
         public void ChangeLeaderWeapon()
         {
-            Transform leader = GetLeader();
+            // A leader not made yet gets the weapon as it is made.
+            if (_leader == null)
+            {
+                GetLeader();
+                return;
+            }
             if (_weapon != null)
             {
                 GameObject.Destroy(_weapon.gameObject);
@@ -35,7 +40,7 @@ namespace jalvoLia
             if (GameGlobalData.WeaponID >= 0)
             {
                 _weapon = Singleton<ResLoadManager>.Instance.ResLoad<Transform>(string.Format(ResPath.WEAPON, GameGlobalData.WeaponID));
-                _weapon.SetParent(leader, false);
+                _weapon.SetParent(_leader, false);
             }
         }
 

@@ -21,7 +21,9 @@ namespace jalvoLia
             }
             if (!_layers.ContainsKey(layer))
             {
-                _layers[layer] = _uiRoot.Find("Layer" + layer);
+                Transform tran = new GameObject("Layer" + layer).transform;
+                tran.SetParent(_uiRoot, false);
+                _layers[layer] = tran;
             }
             return _layers[layer];
         }
