@@ -11,7 +11,8 @@ public class PanelTests
     {
         List<string> run = new Game("CurCoin=110").Run(false, "show",
             "click BtnMain", "wait 0.5", "show", "click BtnMain", "wait 0.5", "show",
-            "click BtnCoin", "wait 0.5", "show", "click BtnSelcet", "wait 0.5", "show");
+            "click BtnCoin", "wait 0.5", "show", "click BtnSelcet", "wait 0.5", "show",
+            "click BtnMain", "wait 0.1", "click BtnMain", "wait 0.5", "show");
 
         Assert.Contains("Tabs/BtnMain/ImgTip", run[1]);
         Assert.DoesNotContain("BtnCoin/ImgTip", run[1]);
@@ -31,6 +32,10 @@ public class PanelTests
         Assert.Contains("player at (0.00, -1.00, 0.00)", run[10]);
         Assert.DoesNotContain("PropertyView/TranCoin", run[13]);
         Assert.Contains("player at (0.00, -4.70, 0.00)", run[13]);
+
+        // Closed again before the lift has finished: the player still comes down.
+        Assert.Contains("player at (0.00, -4.70, 0.00)", run[18]);
+        Assert.Contains("MainView/ShootText", run[18]);
     }
 
     [Fact]

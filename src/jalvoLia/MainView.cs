@@ -30,6 +30,8 @@ namespace jalvoLia
 
         private Sequence _sequenceIn;
         private Sequence _sequenceOut;
+        private System.Action _callbackIn;
+        private System.Action _callbackOut;
 
         public MainView() : base() { }
 
@@ -77,14 +79,14 @@ namespace jalvoLia
         {
             base.OnShow();
             // The sequence is built once and kept alive by SetAutoKill(false), so later shows only
-            // restart it; the callback captured on the first show is the one run on every later
-            // show.
+            // restart it; it runs the callback of the latest show.
+            _callbackIn = callback;
             if (_sequenceIn == null)
             {
                 _sequenceIn = DOTween.Sequence();
                 _sequenceIn.onComplete = () =>
                 {
-                    if (callback != null) callback();
+                    if (_callbackIn != null) _callbackIn();
                 };
                 _sequenceIn.SetAutoKill(false);
                 _sequenceIn.Play();
@@ -100,12 +102,13 @@ namespace jalvoLia
             // The start button is hidden at once so a round cannot start while the screen is
             // hiding; MAIN_INIT turns it back on.
             EventStart.gameObject.SetActive(false);
+            _callbackOut = callback;
             if (_sequenceOut == null)
             {
                 _sequenceOut = DOTween.Sequence();
                 _sequenceOut.onComplete = () =>
                 {
-                    if (callback != null) callback();
+                    if (_callbackOut != null) _callbackOut();
                     // The base hide runs only when the out-sequence completes, after the caller's
                     // callback.
                     base.OnHide();

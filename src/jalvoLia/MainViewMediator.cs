@@ -244,7 +244,8 @@ namespace jalvoLia
         {
             // The small bar fills across each 10-second cycle: 5 s gives 0.5.
             View.ImgProgress.fillAmount = 0.1f * time;
-            if (time >= 10)
+            // While a claim's coin animation plays, the amount stays as the claim left it.
+            if (time >= 10 && _canUpdate)
             {
                 var data = Singleton<GameJson>.Instance.CoinLevelJson[GameGlobalData.CoinOffLineLevel];
                 var coinTime = data.OffLine / 10f;

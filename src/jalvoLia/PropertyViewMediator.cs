@@ -382,8 +382,9 @@ namespace jalvoLia
 
         /// <summary>
         /// Raises the player to y = -1 while a tab is open and returns it to its start height when
-        /// closed. Each branch runs only if the player is on the other side of -1, so the main tip
-        /// notification is not sent twice.
+        /// closed. Lifting runs only if the player is below -1, and lowering only if it is above its
+        /// start height, even while the lift is still under way, so the main tip notification is
+        /// not sent twice.
         /// </summary>
         private void MovePlayer(bool isUp)
         {
@@ -398,7 +399,7 @@ namespace jalvoLia
             }
             else
             {
-                if (leader.localPosition.y >= -1)
+                if (leader.localPosition.y > GameGlobalData.Player_InitPos.y)
                 {
                     SendNotification("MAIN_TIP_SET_ACTIVE", true);
                     leader.DOMoveY(GameGlobalData.Player_InitPos.y, 0.3f).SetAutoKill(true);
