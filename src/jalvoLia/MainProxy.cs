@@ -46,27 +46,27 @@ namespace jalvoLia
         }
         public void WeaponUpGradeByFree(object type)
         {
-            var vo = WeaponUpgrade(type);
+            var vo = GetWeaponUpGradeVO(type);
             SetFreeUpGrade();
-            WeaponUpGarde(vo, true);
+            WeaponUpGrade(vo, true);
         }
         public void WeaponUpGradeByCoin(object type)
         {
-            // The cost lookup reads the weapon level before WeaponUpGarde raises it; swapping
+            // The cost lookup reads the weapon level before WeaponUpGrade raises it; swapping
             // these lines would charge the next level's price.
-            var vo = WeaponUpgrade(type);
+            var vo = GetWeaponUpGradeVO(type);
             GameGlobalData.AddCurCoin(-vo.cost);
-            WeaponUpGarde(vo, false);
+            WeaponUpGrade(vo, false);
         }
         public void CoinUpGradeByCoin(object type)
         {
-            var vo = CoinUpGrade(type);
+            var vo = GetCoinUpGradeVO(type);
             GameGlobalData.AddCurCoin(-vo.cost);
             CoinUpGrade(vo, false);
         }
         public void CoinUpGradeByFree(object type)
         {
-            var vo = CoinUpGrade(type);
+            var vo = GetCoinUpGradeVO(type);
             SetFreeUpGrade();
             CoinUpGrade(vo, true);
         }
@@ -109,7 +109,7 @@ namespace jalvoLia
         /// 副武器升级
         /// </summary>
         /// <param name="vo"></param>
-        private void WeaponUpGarde(UpGradeVO vo, bool isADS)
+        private void WeaponUpGrade(UpGradeVO vo, bool isADS)
         {
             ShowEffect();
             // Side weapons have no setter delegate on the value object; the level is raised here
@@ -155,7 +155,7 @@ namespace jalvoLia
         /// Type 0 upgrades coin count and type 1 upgrades offline earnings, each priced from the
         /// coin level table at its own current level.
         /// </summary>
-        private UpGradeVO CoinUpGrade(object type)
+        private UpGradeVO GetCoinUpGradeVO(object type)
         {
             var vo = new UpGradeVO();
             vo.weaponIndex = (int)type;
@@ -175,7 +175,7 @@ namespace jalvoLia
             return vo;
         }
 
-        private UpGradeVO WeaponUpgrade(object type)
+        private UpGradeVO GetWeaponUpGradeVO(object type)
         {
             var vo = new UpGradeVO();
             int index = (int)type;
