@@ -187,11 +187,11 @@ public static class GameGlobalData
 
 	private static int GetOutOfflineGold(float value)
 	{
-		long offlientime = GetOutOfflineTime();
+		long offlineSeconds = GetOutOfflineTime();
 
 		// Offline seconds are paid in 10-second ticks; integer division truncates before rounding,
 		// so 95 s gives 9 ticks and at value 2.5 that is 23 coins.
-		int clockNum = Mathf.RoundToInt(offlientime / 10);
+		int clockNum = Mathf.RoundToInt(offlineSeconds / 10);
 		int gold = Mathf.RoundToInt(clockNum * value);
 		return gold;
 	}
@@ -675,12 +675,12 @@ public static class GameGlobalData
     {
         var diff = GetTimestamp() - ADSTimestamp;
         // Cooldown is 150 s, or 200 s while CurLevel is below 10.
-        var temp = 1000 * 150;
+        var cooldown = 1000 * 150;
         if (CurLevel < 10)
         {
-            temp = 1000 * 200;
+            cooldown = 1000 * 200;
         }
-        if (diff < temp)
+        if (diff < cooldown)
         {
             return false;
         }

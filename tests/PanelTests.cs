@@ -11,7 +11,7 @@ public class PanelTests
     {
         List<string> run = new Game("CurCoin=110").Run(false, "show",
             "click BtnMain", "wait 0.5", "show", "click BtnMain", "wait 0.5", "show",
-            "click BtnCoin", "wait 0.5", "show", "click BtnSelcet", "wait 0.5", "show",
+            "click BtnCoin", "wait 0.5", "show", "click BtnSelect", "wait 0.5", "show",
             "click BtnMain", "wait 0.1", "click BtnMain", "wait 0.5", "show");
 
         Assert.Contains("Tabs/BtnMain/ImgTip", run[1]);
@@ -21,11 +21,11 @@ public class PanelTests
 
         Assert.Contains("Tabs/BtnMain button on sprite zhupao-02", run[4]);
         Assert.Contains("FireRate/TxtTitle text \"Fire Rate(Lv1)\"", run[4]);
-        Assert.Contains("PropertyView/BtnSelcet button on", run[4]);
+        Assert.Contains("PropertyView/BtnSelect button on", run[4]);
         Assert.Contains("player at (0.00, -1.00, 0.00)", run[4]);
 
         Assert.DoesNotContain("PropertyView/TranMain", run[7]);
-        Assert.DoesNotContain("BtnSelcet", run[7]);
+        Assert.DoesNotContain("BtnSelect", run[7]);
         Assert.Contains("player at (0.00, -4.70, 0.00)", run[7]);
 
         Assert.Contains("CoinValue/TxtTitle text \"Coin Value(Lv1)\"", run[10]);

@@ -12,7 +12,7 @@ namespace jalvoLia
         /// Ticks every 10 seconds to refresh the offline coin display; it is cancelled on
         /// MAIN_HIDE.
         /// </summary>
-        private Timer _offlintTimer;
+        private Timer _offlineTimer;
         /// <summary>
         /// Adds up the seconds since the last countdown refresh; it is reset at 60, so the time
         /// text changes once a minute.
@@ -109,10 +109,10 @@ namespace jalvoLia
             if (_isClickOffline) return;
             _isClickOffline = true;
             var isOffLineAdsLoad = Singleton<AdManager>.Instance.IsLoad("YOUR_AD_PLACEMENT_ID");
-            int offlineM = (int)GameGlobalData.GetOutOfflineTime();
+            int offlineSeconds = (int)GameGlobalData.GetOutOfflineTime();
             // The ad dialog is offered only when the player was away longer than the set threshold
             // and an ad has loaded; otherwise the coins are paid straight away without an ad.
-            if (offlineM > GameGlobalData.ShowOfflineAdsTime && isOffLineAdsLoad)
+            if (offlineSeconds > GameGlobalData.ShowOfflineAdsTime && isOffLineAdsLoad)
             {
                 Singleton<UIViewManager>.Instance.ShowView("DIALOG_VIEW", "DIALOG_OFFLINE", null);
             }
@@ -124,7 +124,7 @@ namespace jalvoLia
 
         private void CloseOfflineTimer()
         {
-            if (_offlintTimer != null) _offlintTimer.Cancel();
+            if (_offlineTimer != null) _offlineTimer.Cancel();
         }
 
         private void GetOffLineReward(bool isADS)
@@ -172,11 +172,11 @@ namespace jalvoLia
             Singleton<CoinManager>.Instance.PlayAnimByCircle(20, View.BtnOffline.transform.position, View.TraIcon.position, 0.25f, OnCompleteRewardOffline);
         }
 
-        private void SetOffLineBgProgress(float progress)
+        private void SetOffLineBgProgress(float timeLeft)
         {
-            // Fills the bar with the share of offline time left. With OffLineTime 600 and 150
-            // seconds used, the fill is (600 − 150) / 600 = 0.75.
-            View.ImgYellowBg.fillAmount = (GameGlobalData.OffLineTime - progress) / (float)GameGlobalData.OffLineTime;
+            // Fills the bar with the share of offline time used. With OffLineTime 600 and 450
+            // seconds left, the fill is (600 − 450) / 600 = 0.25.
+            View.ImgYellowBg.fillAmount = (GameGlobalData.OffLineTime - timeLeft) / (float)GameGlobalData.OffLineTime;
         }
 
         private void OnCompleteRewardOffline()
@@ -221,20 +221,20 @@ namespace jalvoLia
 
         private void SetOffline()
         {
-            int offlineM = (int)GameGlobalData.GetOutOfflineTime();
+            int offlineSeconds = (int)GameGlobalData.GetOutOfflineTime();
             var data = Singleton<GameJson>.Instance.CoinLevelJson[GameGlobalData.CoinOffLineLevel];
             // The table value is divided by 10 before it is passed to the gold calculation; an
             // entry of 50 gives 5.
-            var time = data.OffLine / 10f;
-            GameGlobalData.OffLineCoin = GameGlobalData.MaxGetOutOfflineGold(0, time);
+            var coinValue = data.OffLine / 10f;
+            GameGlobalData.OffLineCoin = GameGlobalData.MaxGetOutOfflineGold(0, coinValue);
             View.TxtOfflineCost.text = GameUtils.FloatToUnit(GameGlobalData.OffLineCoin);
             // Shows the time left, counted in the same units as GetOutOfflineTime. With
-            // OffLineTime 600 and offlineM 100, it shows the time for 500.
-            View.TxtOfflineTime.text = GameUtils.ParseSecondToMMSS(GameGlobalData.OffLineTime - offlineM);
+            // OffLineTime 600 and offlineSeconds 100, it shows the time for 500.
+            View.TxtOfflineTime.text = GameUtils.ParseSecondToMMSS(GameGlobalData.OffLineTime - offlineSeconds);
             // Repeats every 10 seconds with UpdateLogic as the progress callback; the handle is
             // kept so MAIN_HIDE can cancel it.
-            _offlintTimer = Timer.Register(10, null, UpdateLogic, true);
-            SetOffLineBgProgress(GameGlobalData.OffLineTime - offlineM);
+            _offlineTimer = Timer.Register(10, null, UpdateLogic, true);
+            SetOffLineBgProgress(GameGlobalData.OffLineTime - offlineSeconds);
             // The record is updated after the earned amount and time left are read, so this
             // visit's reading is not reset.
             GameGlobalData.UpdateOfflineTimeRecord(false);
@@ -248,17 +248,17 @@ namespace jalvoLia
             if (time >= 10 && _canUpdate)
             {
                 var data = Singleton<GameJson>.Instance.CoinLevelJson[GameGlobalData.CoinOffLineLevel];
-                var coinTime = data.OffLine / 10f;
-                GameGlobalData.OffLineCoin = GameGlobalData.MaxGetOutOfflineGold(0, coinTime);
+                var coinValue = data.OffLine / 10f;
+                GameGlobalData.OffLineCoin = GameGlobalData.MaxGetOutOfflineGold(0, coinValue);
                 _curTime += 10;
                 // This exact equality holds only because the counter goes up in steps of exactly
                 // 10 from zero.
                 if (_curTime == 60)
                 {
                     _curTime = 0;
-                    int offlineM = (int)GameGlobalData.GetOutOfflineTime();
-                    View.TxtOfflineTime.text = GameUtils.ParseSecondToMMSS(GameGlobalData.OffLineTime - offlineM);
-                    SetOffLineBgProgress(GameGlobalData.OffLineTime - offlineM);
+                    int offlineSeconds = (int)GameGlobalData.GetOutOfflineTime();
+                    View.TxtOfflineTime.text = GameUtils.ParseSecondToMMSS(GameGlobalData.OffLineTime - offlineSeconds);
+                    SetOffLineBgProgress(GameGlobalData.OffLineTime - offlineSeconds);
                 }
                 View.TxtOfflineCost.text = GameUtils.CoinParse(GameGlobalData.OffLineCoin);
             }

@@ -10,7 +10,7 @@ namespace jalvoLia
     /// </summary>
     public class PropertyView : UIView
     {
-        public Button btnSelcet;
+        public Button btnSelect;
         public Button[] btnPropertys;
         public Transform[] tranUpGradeTips;
         public GameObject objLock;
@@ -52,7 +52,7 @@ namespace jalvoLia
         {
             base.OnInit();
             Transform root = Root.transform;
-            btnSelcet = root.Find("BtnSelcet").GetComponent<Button>();
+            btnSelect = root.Find("BtnSelect").GetComponent<Button>();
             string[] tabs = { "Tabs/BtnMain", "Tabs/BtnWeapon", "Tabs/BtnCoin" };
             btnPropertys = new Button[tabs.Length];
             tranUpGradeTips = new Transform[tabs.Length];

@@ -68,7 +68,7 @@ namespace jalvoLia
         public override void OnRegister()
         {
             base.OnRegister();
-            View.btnSelcet.onClick.AddListener(OnClickSelect);
+            View.btnSelect.onClick.AddListener(OnClickSelect);
             for (int i = 0; i < View.btnPropertys.Length; i++)
             {
                 // Copy the loop variable so each listener captures its own index instead of the
@@ -160,7 +160,7 @@ namespace jalvoLia
                     SetMainTabView();
                     SetCoinTabView();
                     SetTabBtnState(_index);
-                    View.btnSelcet.gameObject.SetActive(false);
+                    View.btnSelect.gameObject.SetActive(false);
                     // Runs last because it depends on objNewWeaponTip and on _itemList having been
                     // built.
                     SetMaxWeaponState();
@@ -203,7 +203,7 @@ namespace jalvoLia
                 View.tranCoin.gameObject.SetActive(false);
                 _index = -1;
                 MovePlayer(false);
-                View.btnSelcet.gameObject.SetActive(false);
+                View.btnSelect.gameObject.SetActive(false);
             }
             else
             {
@@ -229,7 +229,7 @@ namespace jalvoLia
                 // Opening any tab lifts the player up to make room; MovePlayer does nothing if the
                 // player is already up.
                 MovePlayer(true);
-                View.btnSelcet.gameObject.SetActive(true);
+                View.btnSelect.gameObject.SetActive(true);
             }
             SetTabBtnState(_index);
             // Weapon views are refreshed only when at least one weapon is open, because they read
@@ -455,7 +455,7 @@ namespace jalvoLia
             {
                 View.tranCoin.gameObject.SetActive(false);
             }
-            View.btnSelcet.gameObject.SetActive(false);
+            View.btnSelect.gameObject.SetActive(false);
             MovePlayer(false);
             SetTabBtnState(_index);
         }
@@ -621,21 +621,21 @@ namespace jalvoLia
             float firespeedCost = GameUtils.UnitToFloat(fireSpeed.Cost);
             float firepowerCost = GameUtils.UnitToFloat(firePower.Cost);
             int[] mainLevels = new int[] { GameGlobalData.FireSpeedLevel, GameGlobalData.FirePowerLevel };
-            string[] mainPropety = new string[] { fireSpeed.Count.ToString(), firePower.Power };
+            string[] mainProperty = new string[] { fireSpeed.Count.ToString(), firePower.Power };
             string[] mainCosts = new string[2] { fireSpeed.Cost, firePower.Cost };
             string[] mainUpGradeTitle = { "Fire Rate(Lv{0})", "Fire Power(Lv{0})" };
-            bool[] isEnoughMonry = { GameGlobalData.CurCoin >= firespeedCost, GameGlobalData.CurCoin >= firepowerCost };//火力发射，火力强度是否满足升级条件
+            bool[] isEnoughMoney = { GameGlobalData.CurCoin >= firespeedCost, GameGlobalData.CurCoin >= firepowerCost };//火力发射，火力强度是否满足升级条件
             for (int i = 0; i < 2; i++)
             {
-                SetMainUpGradeInfo(i, mainUpGradeTitle[i], mainLevels[i], mainPropety[i], mainCosts[i], isEnoughMonry[i]);
+                SetMainUpGradeInfo(i, mainUpGradeTitle[i], mainLevels[i], mainProperty[i], mainCosts[i], isEnoughMoney[i]);
             }
         }
 
-        private void SetMainUpGradeInfo(int index, string title, int level, string porperty, string cost, bool enough)
+        private void SetMainUpGradeInfo(int index, string title, int level, string property, string cost, bool enough)
         {
             // Levels are stored zero-based and shown one-based, so level 0 is displayed as "Lv1".
             View.txtMainUpGradeTitles[index].text = string.Format(title, level + 1);
-            View.txtMainLevels[index].text = porperty;
+            View.txtMainLevels[index].text = property;
             View.txtMainUpGradeCosts[index].text = cost;
             SetMainUpGradeBtnActive(index, enough);
         }
@@ -809,10 +809,10 @@ namespace jalvoLia
             }
         }
 
-        private void SetWeaponUpGradeInfo(int index, string title, int level, string porperty, float cost)
+        private void SetWeaponUpGradeInfo(int index, string title, int level, string property, float cost)
         {
             View.txtWeaponUpGradeTitles[index].text = string.Format("{0} (Lv{1})", title, level + 1);
-            View.txtWeaponLevels[index].text = porperty;
+            View.txtWeaponLevels[index].text = property;
             // A cost of 0 means the max-level view, so no price is shown.
             View.txtWeaponUpGradeCosts[index].text = cost == 0 ? string.Empty : GameUtils.FloatToUnit(cost);
             SetWeaponUpGradeBtnActive(index, cost, level);
@@ -875,10 +875,10 @@ namespace jalvoLia
             }
         }
 
-        private void SetCoinUpGradeInfo(int index, string title, int level, string porperty, float cost)
+        private void SetCoinUpGradeInfo(int index, string title, int level, string property, float cost)
         {
             View.txtCoinUpGradeTitles[index].text = string.Format(title, level + 1);
-            View.txtCoinLevels[index].text = porperty;
+            View.txtCoinLevels[index].text = property;
             View.txtCoinUpGradeCosts[index].text = GameUtils.FloatToUnit(cost);
             SetCoinUpGradeBtnActive(index, cost);
         }
@@ -887,8 +887,8 @@ namespace jalvoLia
         {
             // Coin rows match free slots 4 and 5; any other value gives an index outside 0-1, so
             // no coin row is free.
-            int FreeUpGradeIndex = GameGlobalData.FreeUpGradeIndex - 4;
-            if (FreeUpGradeIndex == index)
+            int freeIndex = GameGlobalData.FreeUpGradeIndex - 4;
+            if (freeIndex == index)
             {
                 View.btnCoinUpGrades[index].enabled = true;
                 View.btnCoinUpGrades[index].image.sprite = _mainAtlas.GetSprite(UPGRADE_GREEN);
