@@ -89,7 +89,7 @@ namespace jalvoLia
             // onUpGrade is only assigned for types 0 and 1; any other type leaves it null and this
             // call throws after the effect has already spawned.
             vo.onUpGrade(STEPS);
-            Singleton<AudioManager>.Instance.PlaySound("levelGrade");
+            Singleton<AudioManager>.Instance.PlaySound(ResPath.SOUND_LEVELGRADE);
             // Analytics and server reports are sent after the level change, so the levels and coin
             // balance they read are the new values.
             SendMainDataAnalysis(isADS, vo);
@@ -102,7 +102,7 @@ namespace jalvoLia
         {
             ShowEffect();
             vo.onUpGrade(STEPS);
-            Singleton<AudioManager>.Instance.PlaySound("levelGrade");
+            Singleton<AudioManager>.Instance.PlaySound(ResPath.SOUND_LEVELGRADE);
             SendCoinDataAnalysis(isADS, vo);
         }
         /// <summary>
@@ -115,7 +115,7 @@ namespace jalvoLia
             // Side weapons have no setter delegate on the value object; the level is raised here
             // from WeaponID and the 0/1 index.
             GameGlobalData.SetWeaponLevel(STEPS, GameGlobalData.WeaponID, vo.weaponIndex);
-            Singleton<AudioManager>.Instance.PlaySound("levelGrade");
+            Singleton<AudioManager>.Instance.PlaySound(ResPath.SOUND_LEVELGRADE);
             SendWeaponDataAnalysis(isADS, vo);
         }
         private void ShowEffect()

@@ -39,7 +39,7 @@ namespace jalvoLia
         {
             base.OnLoad();
             Transform trans = Singleton<UIViewManager>.Instance.GetLayerTran(1);
-            CreateView("GameUI/MainView", trans);
+            CreateView(ResPath.MAIN_VIEW, trans);
         }
 
         public override void OnInit()

@@ -85,8 +85,8 @@ namespace jalvoLia
                 View.btnWeaponUpGrades[i].onClick.AddListener(() => { OnClickWeaponUpGrade(temp); });
                 View.btnCoinUpGrades[i].onClick.AddListener(() => { OnClickCoinUpGrade(temp); });
             }
-            _weaponAtlas = Resources.Load<SpriteAtlas>("GameAtlas/WeaponAtlas");
-            _mainAtlas = Resources.Load<SpriteAtlas>("GameAtlas/MainAtlas");
+            _weaponAtlas = Resources.Load<SpriteAtlas>(ResPath.WEAPONATLAS);
+            _mainAtlas = Resources.Load<SpriteAtlas>(ResPath.MAINATLAS);
             WeaponStruct[] weaponJson = Singleton<GameJson>.Instance.WeaponJson;
             _itemList = new List<UIWeaponItem>();
             _weaponID = GameGlobalData.WeaponID;
@@ -94,7 +94,7 @@ namespace jalvoLia
             // position in _itemList; SelectWeapon indexes the list by ID.
             for (int i = 0; i < GameGlobalData.OpenWeaponCount; i++)
             {
-                var item = Singleton<ResLoadManager>.Instance.ResLoad<UIWeaponItem>("GameUI/UIWeaponItem");
+                var item = Singleton<ResLoadManager>.Instance.ResLoad<UIWeaponItem>(ResPath.UI_WEAPON_ITEM);
                 item.SetParent(View.tranListParent);
                 item.SetOnClick(OnClickWeaponSelect);
                 item.SetIcon(_weaponAtlas.GetSprite(weaponJson[i].ImageName));
@@ -108,7 +108,7 @@ namespace jalvoLia
             // by SetWeaponLockState.
             for (int i = GameGlobalData.OpenWeaponCount; i < weaponJson.Length; i++)
             {
-                var item = Singleton<ResLoadManager>.Instance.ResLoad<UIWeaponItem>("GameUI/UIWeaponItem");
+                var item = Singleton<ResLoadManager>.Instance.ResLoad<UIWeaponItem>(ResPath.UI_WEAPON_ITEM);
                 item.SetParent(View.tranListParent);
                 item.SetOnClick(OnClickWeaponSelect);
                 item.SetIcon(_weaponAtlas.GetSprite(weaponJson[i].ImageName));
@@ -519,11 +519,11 @@ namespace jalvoLia
                 (View.objMaxWeapon.transform as RectTransform).anchoredPosition = new Vector2(0, -95);
                 if (state == MaxWeaponState.Free)
                 {
-                    View.txtContent.text = "Free";
+                    View.txtContent.text = LanguageConfig.FREE;
                 }
                 else
                 {
-                    View.txtContent.text = "ADS";
+                    View.txtContent.text = LanguageConfig.ADS;
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace jalvoLia
             int[] mainLevels = new int[] { GameGlobalData.FireSpeedLevel, GameGlobalData.FirePowerLevel };
             string[] mainProperty = new string[] { fireSpeed.Count.ToString(), firePower.Power };
             string[] mainCosts = new string[2] { fireSpeed.Cost, firePower.Cost };
-            string[] mainUpGradeTitle = { "Fire Rate(Lv{0})", "Fire Power(Lv{0})" };
+            string[] mainUpGradeTitle = { LanguageConfig.MAIN_PROPERTY_1, LanguageConfig.MAIN_PROPERTY_2 };
             bool[] isEnoughMoney = { GameGlobalData.CurCoin >= firespeedCost, GameGlobalData.CurCoin >= firepowerCost };//火力发射，火力强度是否满足升级条件
             for (int i = 0; i < 2; i++)
             {
@@ -649,7 +649,7 @@ namespace jalvoLia
             {
                 View.btnMainUpGrades[index].enabled = true;
                 View.btnMainUpGrades[index].image.sprite =_mainAtlas.GetSprite(UPGRADE_GREEN);
-                View.txtMainUpGradeCosts[index].text = "Free";
+                View.txtMainUpGradeCosts[index].text = LanguageConfig.FREE;
             }
             else
             {
@@ -823,7 +823,7 @@ namespace jalvoLia
             if (level >= _levelMaxs[index])
             {
                 View.btnWeaponUpGrades[index].image.sprite = _mainAtlas.GetSprite(UPGRADE_INACTIVE);
-                View.txtWeaponUpGradeCosts[index].text = "Max";
+                View.txtWeaponUpGradeCosts[index].text = LanguageConfig.MAX;
                 View.btnWeaponUpGrades[index].enabled = false;
             }
             else
@@ -833,7 +833,7 @@ namespace jalvoLia
                 {
                     View.btnWeaponUpGrades[index].enabled = true;
                     View.btnWeaponUpGrades[index].image.sprite = _mainAtlas.GetSprite(UPGRADE_GREEN);
-                    View.txtWeaponUpGradeCosts[index].text = "Free";
+                    View.txtWeaponUpGradeCosts[index].text = LanguageConfig.FREE;
                 }
                 else
                 {
@@ -845,7 +845,7 @@ namespace jalvoLia
                         if (index % 2 != 0 && level >= GameGlobalData.FirePowerLevel)
                         {
                             View.btnWeaponUpGrades[index].image.sprite = _mainAtlas.GetSprite(UPGRADE_INACTIVE);
-                            View.txtWeaponUpGradeCosts[index].text = "limited";
+                            View.txtWeaponUpGradeCosts[index].text = LanguageConfig.UPGRED_LIMITED;
                             View.btnWeaponUpGrades[index].enabled = false;
                         }
                         else
@@ -868,7 +868,7 @@ namespace jalvoLia
             string[] values = new string[] { coinCount.CoinCount.ToString(), coinOffLine.OffLine.ToString()};
             int[] levels = new int[] { GameGlobalData.CoinCountLevel, GameGlobalData.CoinOffLineLevel };
             float[] costs = new float[] { GameUtils.UnitToFloat(coinCount.CoinCountCost), GameUtils.UnitToFloat(coinOffLine.OffLineCost) };
-            string[] titles = new string[2] { "Coin Value(Lv{0})", "Daily Earning(Lv{0})" };
+            string[] titles = new string[2] { LanguageConfig.COIN_PROPERTY_1, LanguageConfig.COIN_PROPERTY_2 };
             for (int i = 0; i < 2; i++)
             {
                 SetCoinUpGradeInfo(i, titles[i], levels[i], values[i], costs[i]);
@@ -892,7 +892,7 @@ namespace jalvoLia
             {
                 View.btnCoinUpGrades[index].enabled = true;
                 View.btnCoinUpGrades[index].image.sprite = _mainAtlas.GetSprite(UPGRADE_GREEN);
-                View.txtCoinUpGradeCosts[index].text = "Free";
+                View.txtCoinUpGradeCosts[index].text = LanguageConfig.FREE;
             }
             else
             {
