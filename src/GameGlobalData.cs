@@ -220,8 +220,7 @@ public static class GameGlobalData
     {
         // Timestamps are in milliseconds, so dividing by 1000 gives whole offline seconds since
         // the stored record.
-        var offlientime = (GetTimestamp() - GetOfflineTimeRecord()) / 1000;
-        return offlientime;
+        return (GetTimestamp() - GetOfflineTimeRecord()) / 1000;
     }
 
     //关卡中获得的道具
@@ -706,6 +705,6 @@ public static class GameGlobalData
     /// </summary>
     public static float GetCurHitCountPro()
     {
-        return (float)HitCount / (float)NeedHitCount;
+        return (float)HitCount / NeedHitCount;
     }
 }

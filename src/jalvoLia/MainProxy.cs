@@ -268,7 +268,7 @@ namespace jalvoLia
                     GameGlobalData.CurCoin.ToString(),
                     GameGlobalData.FireSpeedLevel.ToString(),
                     GameGlobalData.FirePowerLevel.ToString(),
-                    1.ToString(),
+                    "1",
                     vedioKey,
                     Singleton<PlayerManager>.Instance.GetOutputFire().ToString(),
                     null);
@@ -338,7 +338,7 @@ namespace jalvoLia
                     GameGlobalData.CurCoin.ToString(),
                     GameGlobalData.FireSpeedLevel.ToString(),
                     GameGlobalData.FirePowerLevel.ToString(),
-                    1.ToString(),
+                    "1",
                     vedioKey,
                     Singleton<PlayerManager>.Instance.GetOutputFire().ToString(),
                     null);
@@ -407,7 +407,7 @@ namespace jalvoLia
                     GameGlobalData.CurCoin.ToString(),
                     GameGlobalData.FireSpeedLevel.ToString(),
                     GameGlobalData.FirePowerLevel.ToString(),
-                    1.ToString(),
+                    "1",
                     vedioKey,
                     Singleton<PlayerManager>.Instance.GetOutputFire().ToString(),
                     null);

@@ -148,7 +148,7 @@ namespace jalvoLia
                 GameGlobalData.CurCoin.ToString(),
                 GameGlobalData.FireSpeedLevel.ToString(),
                 GameGlobalData.FirePowerLevel.ToString(),
-                1.ToString(),
+                "1",
                 "offlinegold",
                 Singleton<PlayerManager>.Instance.GetOutputFire().ToString(),
                 null);
@@ -176,7 +176,7 @@ namespace jalvoLia
         {
             // Fills the bar with the share of offline time used. With OffLineTime 600 and 450
             // seconds left, the fill is (600 − 450) / 600 = 0.25.
-            View.ImgYellowBg.fillAmount = (GameGlobalData.OffLineTime - timeLeft) / (float)GameGlobalData.OffLineTime;
+            View.ImgYellowBg.fillAmount = (GameGlobalData.OffLineTime - timeLeft) / GameGlobalData.OffLineTime;
         }
 
         private void OnCompleteRewardOffline()

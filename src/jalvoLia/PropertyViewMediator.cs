@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using jalvoLia;
 
 
 namespace jalvoLia
@@ -289,7 +288,7 @@ namespace jalvoLia
                 umParams.Add(string.Format("id@{0}", GameGlobalData.TempWeaponID));
                 Singleton<AnalyzeSdk>.Instance.OnEventByArgs("ADSVedioMaxWeapon", umParams.ToArray());
                 UrlController.Instance.ShowVedio(GameGlobalData.FailCount.ToString(), GameGlobalData.CurLevel.ToString(),
-                GameGlobalData.CurCoin.ToString(), GameGlobalData.FireSpeedLevel.ToString(), GameGlobalData.FirePowerLevel.ToString(), 1.ToString(), "maxweapon", Singleton<PlayerManager>.Instance.GetOutputFire().ToString());
+                GameGlobalData.CurCoin.ToString(), GameGlobalData.FireSpeedLevel.ToString(), GameGlobalData.FirePowerLevel.ToString(), "1", "maxweapon", Singleton<PlayerManager>.Instance.GetOutputFire().ToString());
 
                 UrlController.Instance.MaxWeapon(GameGlobalData.FailCount.ToString(), GameGlobalData.CurLevel.ToString(), GameGlobalData.CurCoin.ToString(), GameGlobalData.FireSpeedLevel.ToString(), GameGlobalData.FirePowerLevel.ToString(),
                     Singleton<PlayerManager>.Instance.GetOutputFire().ToString(), GameGlobalData.TempWeaponID.ToString());
